@@ -44,8 +44,8 @@ namespace RosApiUM.Olt
             //写入日志
             log.WriteLog("显示日志" + System.DateTime.Now.ToString("yyyy年MM月dd日"), s);
             // A reply holding 'Q' or "<cr>" is a partial page, so a space is sent to get the rest
-            // and the text is kept in TempRead. Any other reply counts as finished and goes to
-            // CR.Check, which reads cause to know what the reply answers.
+            // and the text is kept in TempRead. Any other reply counts as finished and goes, after
+            // the pages kept before it, to CR.Check, which reads cause to know what the reply answers.
             if (s.Contains("'Q'") || s.Contains("<cr>"))
             {//返回判断判断数据是否传输完毕
                 TempRead += s;
@@ -55,7 +55,7 @@ namespace RosApiUM.Olt
             {
                 
                 //全双工发送检查
-                CR.Check(cause,s);
+                CR.Check(cause, TempRead + s);
                 // Cleared after each finished reply so the next paged reply starts from nothing.
                 TempRead = null;
             }
