@@ -191,6 +191,7 @@ namespace RosApiUM.Olt
 						co.ont号=  str2[1].ToString().Trim();
 					}
 				}
+				Fm.cause = "";
 				Fm.RegisterModem(co);
 			}
 		}
