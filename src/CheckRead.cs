@@ -166,7 +166,9 @@ namespace RosApiUM.Olt
 						TempCd.索引 =str1[0];
 					}
 				}
-				// This runs whenever "common" is seen, even if no line produced an index.
+				// This runs whenever "common" is seen, even if no line produced an index, and ends
+				// the step so a later reply holding "common" deletes nothing.
+				Fm.cause = "";
 				Fm.DeleteModemSerport(TempCd);
 			}
 		}
