@@ -39,7 +39,8 @@ namespace RosApiUM.Olt
 				MessageBox.Show("你的光猫序列号输入有误请重新输入");
 			}else
 			{
-
+				// A fresh object, so an unknown serial number does not reuse the last deletion's port.
+				Fm.CR.TempCd = new Class_oltdel();
 				Fm.tc.Send(string.Format("display ont info by-sn {0}", textBox_SN.Text));
 				// cause is set after sending, so the reply is parsed as the 查找删除光猫 step once cause
 				// changes.
