@@ -265,6 +265,15 @@ namespace RosApiUM.Olt.Tests
 				ServicePortAndOntDeleted();
 			});
 			Assert.Equal("", f.cause);
+
+			// An unknown serial number afterwards finds nothing to delete.
+			Get<TextBox>(f, "textBox_SN").Text = "0000000000000000";
+			Get<Button>(f, "button_DelbySn").PerformClick();
+			Olt(() => Answer("display ont info by-sn 0000000000000000", "  失败: ONT不存在", "查找删除光猫"));
+			Until(() => Get<TextBox>(f, "textBox_readback").Text.Contains("ONT不存在"));
+			Get<TextBox>(f, "textBox_Command").Text = "display service-port all";
+			Get<Button>(f, "button2").PerformClick();
+			Olt(() => Assert.Equal("display service-port all", peer.ReadLine()));
 		}
 
 		[Fact]
