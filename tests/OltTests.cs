@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -84,9 +85,22 @@ namespace RosApiUM.Olt.Tests
 			return (T)root.Controls.Find(name, true).Single();
 		}
 
-		ToolStripItem GponMenu(string name)
+		ToolStripItem MenuItem(string menu, string name)
 		{
-			return ((ToolStripMenuItem)Get<MenuStrip>(f, "menuStrip1").Items["a功能ToolStripMenuItem"]).DropDownItems[name];
+			return ((ToolStripMenuItem)Get<MenuStrip>(f, "menuStrip1").Items[menu]).DropDownItems[name];
+		}
+
+		// A log file beside the exe, emptied so a test sees only what it writes.
+		static string LogFile(string name)
+		{
+			string path = AppDomain.CurrentDomain.BaseDirectory + "OltLog/" + name + DateTime.Now.ToString("yyyy年MM月dd日") + ".txt";
+			File.Delete(path);
+			return path;
+		}
+
+		static void Logged(string path, string text)
+		{
+			Until(() => File.Exists(path) && File.ReadAllText(path).Contains(text));
 		}
 
 		// Runs the OLT's side on another thread while this one pumps the window's messages.
@@ -167,8 +181,38 @@ namespace RosApiUM.Olt.Tests
 		[Fact]
 		public void LogInAnswersPromptsThenEntersConfigMode()
 		{
+			string log = LogFile("显示日志");
 			LogIn();
 			Assert.Contains("MA5680T>", Get<TextBox>(f, "textBox_readback").Text);
+			Logged(log, "登录成功");
+		}
+
+		[Fact]
+		public void AdminMenuSendsEnableConfSwLaThenQuit()
+		{
+			LogIn();
+			MenuItem("管理功能ToolStripMenuItem", "登录权限ToolStripMenuItem").PerformClick();
+			MenuItem("管理功能ToolStripMenuItem", "退出目录ToolStripMenuItem").PerformClick();
+			Olt(() =>
+			{
+				Assert.Equal("enable", peer.ReadLine());
+				Assert.Equal("conf", peer.ReadLine());
+				Assert.Equal("sw la", peer.ReadLine());
+				Assert.Equal("quit", peer.ReadLine());
+			});
+		}
+
+		[Fact]
+		public void CheckBoxesHideAndShowTheirWindows()
+		{
+			CheckBox log = Get<CheckBox>(f, "checkBox_CommodLog"), find = Get<CheckBox>(f, "checkBox_查找窗口");
+			Assert.True(Get<GroupBox>(f, "groupBox_CommadLog").Visible && Get<GroupBox>(f, "groupBox_Find").Visible);
+			log.Checked = false;
+			find.Checked = false;
+			Assert.False(Get<GroupBox>(f, "groupBox_CommadLog").Visible || Get<GroupBox>(f, "groupBox_Find").Visible);
+			Assert.Equal("显示命令记录", log.Text);
+			log.Checked = true;
+			Assert.True(Get<GroupBox>(f, "groupBox_CommadLog").Visible);
 		}
 
 		[Fact]
@@ -191,7 +235,7 @@ namespace RosApiUM.Olt.Tests
 		public void FindListsModemsOfEveryPage()
 		{
 			LogIn();
-			GponMenu("查找光猫ToolStripMenuItem").PerformClick();
+			MenuItem("a功能ToolStripMenuItem", "查找光猫ToolStripMenuItem").PerformClick();
 			Olt(() =>
 			{
 				Assert.Equal("disp ont autofind all", peer.ReadLine());
@@ -212,8 +256,9 @@ namespace RosApiUM.Olt.Tests
 		[Fact]
 		public void RegisterSendsAddThenPortsAndServicePortForTheOntNumber()
 		{
+			string log = LogFile("光猫日志");
 			LogIn();
-			GponMenu("查找光猫ToolStripMenuItem").PerformClick();
+			MenuItem("a功能ToolStripMenuItem", "查找光猫ToolStripMenuItem").PerformClick();
 			Olt(() =>
 			{
 				peer.ReadLine();
@@ -240,6 +285,7 @@ namespace RosApiUM.Olt.Tests
 				Assert.Equal("service-port  vlan 100 gpon 0/1/2 ont 3 gemport 0 multi-service user-vlan 100 ", peer.ReadLine());
 			});
 			Assert.Equal("", f.cause);
+			Logged(log, "Gpon光猫注册--序列号:48575443A1B2C305,注册位置:0/1/2,Ont号:3,ProfileId:10,VlanId:100");
 		}
 
 		// The OLT's side once the delete step asks for the modem's service port.
@@ -256,7 +302,7 @@ namespace RosApiUM.Olt.Tests
 		public void DeleteBySerialNumberUndoesServicePortThenOnt()
 		{
 			LogIn();
-			GponMenu("删除光猫ToolStripMenuItem").PerformClick();
+			MenuItem("a功能ToolStripMenuItem", "删除光猫ToolStripMenuItem").PerformClick();
 			Get<TextBox>(f, "textBox_SN").Text = "48575443A1B2C305";
 			Get<Button>(f, "button_DelbySn").PerformClick();
 			Olt(() =>
@@ -280,7 +326,7 @@ namespace RosApiUM.Olt.Tests
 		public void DeleteByPortUndoesServicePortThenOnt()
 		{
 			LogIn();
-			GponMenu("删除光猫ToolStripMenuItem").PerformClick();
+			MenuItem("a功能ToolStripMenuItem", "删除光猫ToolStripMenuItem").PerformClick();
 			Get<TextBox>(f, "textBox_port").Text = "0/1/2";
 			Get<TextBox>(f, "textBox_ont").Text = "3";
 			Get<Button>(f, "button_DelbyPort").PerformClick();
