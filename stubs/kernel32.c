@@ -95,12 +95,8 @@ int WritePrivateProfileString(const char *section, const char *key, const char *
 		cut_from = cut_to = after_section ? after_section : text + strlen(text);
 	}
 	fwrite(text, 1, cut_from - text, f);
-	if (!line && !after_section) {
-		if (cut_from > text && cut_from[-1] != '\n') fputs("\n", f);
-		fprintf(f, "[%s]\n", section);
-	} else if (!line && cut_from > text && cut_from[-1] != '\n') {
-		fputs("\n", f);
-	}
+	if (!line && cut_from > text && cut_from[-1] != '\n') fputs("\n", f);
+	if (!line && !after_section) fprintf(f, "[%s]\n", section);
 	fprintf(f, "%s=%s\n", key, value);
 	fputs(cut_to, f);
 	free(text);
