@@ -166,12 +166,12 @@ namespace RosApiUM.Olt.Tests
 		public void SettingsReadBackAsWritten()
 		{
 			IniSet.WriteIni("OLT", "IP", "127.0.0.1");
-			IniSet.WriteIni("OLT", "用户名", "root");
+			IniSet.WriteIni("OLT", "用户名", "管理员");
 			IniSet.WriteIniDes("OLT", "密码", "pass word");
 			IniSet.WriteIni("OLT", "IP", "127.0.0.2");
 
 			Assert.Equal("127.0.0.2", IniSet.ReadIni("OLT", "IP"));
-			Assert.Equal("root", IniSet.ReadIni("OLT", "用户名"));
+			Assert.Equal("管理员", IniSet.ReadIni("OLT", "用户名"));
 			Assert.NotEqual("pass word", IniSet.ReadIni("OLT", "密码"));
 			Assert.Equal("pass word", IniSet.ReadIniDes("OLT", "密码"));
 			Assert.Equal("Error", IniSet.ReadIni("OLT", "never written"));
