@@ -15,6 +15,11 @@ public    class Log
         private StreamWriter sw;
 
         /// <summary>
+        /// 各写日志线程共用 sw, 一次只让一个线程打开、写入、关闭
+        /// </summary>
+        private static readonly object swLock = new object();
+
+        /// <summary>
         /// 创建文件并打开
         /// </summary>
         public void CheckFile(string Name)
@@ -78,10 +83,13 @@ public    class Log
                 string[] st = (string[])sts;
                 string filename = st[0];
                 string str = st[1];
-                CheckFile(filename);
-                sw.WriteLine(str);
-                sw.Flush();
-                sw.Close();
+                lock (swLock)
+                {
+                    CheckFile(filename);
+                    sw.WriteLine(str);
+                    sw.Flush();
+                    sw.Close();
+                }
             }
             catch (Exception)
             {

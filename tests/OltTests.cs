@@ -185,6 +185,14 @@ namespace RosApiUM.Olt.Tests
 			LogIn();
 			Assert.Contains("MA5680T>", Get<TextBox>(f, "textBox_readback").Text);
 			Logged(log, "登录成功");
+
+			// Lines written close together all reach the file, whose size alone is watched: opening it
+			// here could itself turn a write away.
+			string modems = LogFile("光猫日志");
+			for (int i = 0; i < 50; i++)
+				f.log.SendM("同时写入");
+			int line = Encoding.Default.GetByteCount("同时写入" + DateTime.Now.ToString("yyyy年MM月dd日-HH时mm分ss秒") + Environment.NewLine);
+			Until(() => File.Exists(modems) && new FileInfo(modems).Length == Encoding.Default.GetPreamble().Length + 50 * line);
 		}
 
 		[Fact]
