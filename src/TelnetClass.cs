@@ -34,8 +34,8 @@ namespace RosApiUM.Olt
         private readonly char SB = Convert.ToChar(250);
         private readonly char SE = Convert.ToChar(240);
 
-        private const char IS = '0';
-        private const char SEND = '1';
+        private const char IS = (char)0;
+        private const char SEND = (char)1;
         private const char INFO = '2';
         private const char VAR = '0';
         private const char VALUE = '1';
@@ -46,7 +46,7 @@ namespace RosApiUM.Olt
 
         #region Private Members
 
-        private string m_strResp;
+        private string m_strResp = "";
         private byte[] m_byBuff = new byte[100000];
         private ArrayList m_ListOptions = new ArrayList();
         private Socket s;
@@ -74,14 +74,12 @@ namespace RosApiUM.Olt
         /// <returns></returns>
         public bool Connect()
         {
-            IPAddress ip = GetIP(address);
-            //socket实例化
-            s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-
-            iep = new IPEndPoint(ip, port);
             try
             {
-                s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                IPAddress ip = GetIP(address);
+                iep = new IPEndPoint(ip, port);
+                //socket实例化
+                s = new Socket(ip.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
                 s.Connect(iep);
 
                 AsyncCallback recieveData = new AsyncCallback(OnRecievedData);
@@ -91,6 +89,9 @@ namespace RosApiUM.Olt
             }
             catch (Exception)
             {
+                //地址解析或连接失败, 关闭这次的socket
+                if (s != null)
+                    s.Close();
                 IsOnline = false;
                 return false;
             }
@@ -210,11 +211,12 @@ namespace RosApiUM.Olt
                         strWorkingDataX = strReceivedData;
                         if (strReceivedData != "")
                         {
-                            //存储回应数据
-                            strWorkingData = strReceivedData;
+                            //存储回应数据, 跨包累加, 由 WaitFor 清空
+                            strWorkingData += strReceivedData;
 
                             // 触发事件
-                            ET_Read(this, new Event_Telnet(strReceivedData));
+                            if (ET_Read != null)
+                                ET_Read(this, new Event_Telnet(strReceivedData));
                             strFullLog += strReceivedData;
                         }
 
@@ -224,11 +226,14 @@ namespace RosApiUM.Olt
                     }
                     catch (Exception E3)
                     {
-                        throw (new Exception("接收数据的时候出错了! " + E3.Message));
+                        Console.WriteLine("接收数据的时候出错了! " + E3.Message);
                     }
+                    //只在这里继续接收, 同一时间只有一个接收
+                    sock.BeginReceive(m_byBuff, 0, m_byBuff.Length, SocketFlags.None, new AsyncCallback(OnRecievedData), sock);
                 }
                 else
                 {
+                    IsOnline = false;
                     sock.Shutdown(SocketShutdown.Both);
                     sock.Close();
 
@@ -236,7 +241,8 @@ namespace RosApiUM.Olt
                 }
             }
             catch {
-            
+                //连接已断开
+                IsOnline = false;
             }
         }
 
@@ -304,8 +310,8 @@ namespace RosApiUM.Olt
                         strDataLine += strWorkerString.Substring(0, nPosition);
                         char[] cOption = strWorkerString.ToCharArray();
 
-                        //判读字符是否是连接等等telnet命令
-                        char cNextCharacter = cOption[nPosition + 1];
+                        //判读字符是否是连接等等telnet命令, 包末尾的IAC后面没有字符
+                        char cNextCharacter = nPosition + 1 < nStrLen ? cOption[nPosition + 1] : '\0';
                         if ((cNextCharacter == DO) || (cNextCharacter == DONT) || (cNextCharacter == WILL) || (cNextCharacter == WONT))
                         {
                             //添加3个字符到选项命令
@@ -313,27 +319,32 @@ namespace RosApiUM.Olt
 
                             //Add to Options list
                             m_ListOptions.Add(strOption);
-                            strDataLine += strWorkerString.Substring(0, nPosition);
                             string strTemp = strWorkerString.Substring(nPosition + 3);
                             strWorkerString = strTemp;
                         }
                         else if (cNextCharacter == IAC)
                         {
                             //添加转义IAC字节到字符串 潜在二进制
-                            strDataLine = strWorkerString.Substring(0, nPosition);
-                            //删除旧IAC和继续
-                            strWorkerString = strWorkerString.Substring(nPosition + 1);														
+                            strDataLine += IAC;
+                            //删除两个IAC和继续
+                            strWorkerString = strWorkerString.Substring(nPosition + 2);
                         }
                         else if (cNextCharacter == SB)
                         {
-                            //添加字符到字符串
-                            strDataLine = strWorkerString.Substring(0, nPosition);//在iac之前添加所有字符					
-                            nPosition2 = strWorkerString.IndexOf(Convert.ToString(SE));
+                            //iac之前的字符已在上面添加; 子选项到SE为止, 没有SE则到包末尾
+                            nPosition2 = strWorkerString.IndexOf(Convert.ToString(SE), nPosition);
+                            if (nPosition2 == -1)
+                                nPosition2 = nStrLen - 1;
 
-                            strOption = strWorkerString.Substring(nPosition, nPosition2);
+                            strOption = strWorkerString.Substring(nPosition, nPosition2 - nPosition + 1);
                             m_ListOptions.Add(strOption);
 
-                            strWorkerString = strWorkerString.Substring(nPosition2);
+                            strWorkerString = strWorkerString.Substring(nPosition2 + 1);
+                        }
+                        else
+                        {
+                            //其他命令(NOP, GA 等)和包末尾的IAC: 跳过
+                            strWorkerString = strWorkerString.Substring(Math.Min(nPosition + 2, nStrLen));
                         }
                     }
                     else
@@ -493,8 +504,15 @@ namespace RosApiUM.Olt
 
             if (s.Connected)
             {
-                s.BeginReceive(m_byBuff, 0, m_byBuff.Length, SocketFlags.None,
-                  new AsyncCallback(OnRecievedData), s);
+                //发送完成; 接收由 OnRecievedData 继续, 不在这里另起
+                try
+                {
+                    s.EndSend(IAR);
+                }
+                catch (Exception E6)
+                {
+                    Console.WriteLine("出错了,在发送数据的时候:" + E6.Message);
+                }
             }
 
 

@@ -40,8 +40,17 @@ namespace RosApiUM.Olt.Tests
 
 		public void Write(string text)
 		{
-			byte[] b = Encoding.UTF8.GetBytes(text);
+			Write(Encoding.UTF8.GetBytes(text));
+		}
+
+		public void Write(params byte[] b)
+		{
 			stream.Write(b, 0, b.Length);
+		}
+
+		public int ReadByte()
+		{
+			return stream.ReadByte();
 		}
 
 		// One line the program sent, telnet option answers left out.
@@ -193,6 +202,29 @@ namespace RosApiUM.Olt.Tests
 				f.log.SendM("同时写入");
 			int line = Encoding.Default.GetByteCount("同时写入" + DateTime.Now.ToString("yyyy年MM月dd日-HH时mm分ss秒") + Environment.NewLine);
 			Until(() => File.Exists(modems) && new FileInfo(modems).Length == Encoding.Default.GetPreamble().Length + 50 * line);
+		}
+
+		// The telnet client alone: commands come out of the text and options are answered with no
+		// reader, a failing reader stops nothing, and WaitFor sees text that spans packets.
+		[Fact]
+		public void TelnetKeepsTextOnceAroundCommandsAndAcrossPackets()
+		{
+			TelnetClass tc = new TelnetClass("127.0.0.1", peer.Port, 5);
+			Assert.True(tc.Connect());
+			bool read = false;
+			Olt(() =>
+			{
+				peer.Accept();
+				// Text around an escaped 255, NOP, DO, a subnegotiation and an IAC that ends the packet.
+				peer.Write((byte)'M', 255, 255, (byte)'A', 255, 241, (byte)'5', 255, 253, 1, (byte)'6', (byte)'8', (byte)'0',
+					255, 250, 24, 1, 255, 240, 255);
+				Assert.Equal(new[] { 255, 251, 1 }, new[] { peer.ReadByte(), peer.ReadByte(), peer.ReadByte() });
+				tc.ET_Read += delegate { read = true; throw new InvalidOperationException(); };
+				peer.Write("T");
+				Assert.True(SpinWait.SpinUntil(() => read, 5000));
+				peer.Write(">");
+			});
+			Assert.True(tc.WaitFor("M" + Encoding.Default.GetString(new byte[] { 255 }) + "A5680T>"));
 		}
 
 		[Fact]
