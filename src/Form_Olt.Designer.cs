@@ -11,11 +11,11 @@ namespace RosApiUM.Olt
         private ToolStripMenuItem 服务器ToolStripMenuItem;
         private ToolStripMenuItem 连接ToolStripMenuItem;
         private ToolStripMenuItem 设置ToolStripMenuItem;
-        private ToolStripMenuItem a功能ToolStripMenuItem;
+        private ToolStripMenuItem gpon功能ToolStripMenuItem;
         private ToolStripMenuItem 删除光猫ToolStripMenuItem;
         private TextBox textBox_readback;
         private Panel panel1;
-        private Button button2;
+        private Button button_Send;
         private TextBox textBox_Command;
        
         
@@ -78,12 +78,12 @@ namespace RosApiUM.Olt
             this.管理功能ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.登录权限ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.退出目录ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.a功能ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.gpon功能ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.删除光猫ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.查找光猫ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.textBox_readback = new System.Windows.Forms.TextBox();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.button2 = new System.Windows.Forms.Button();
+            this.button_Send = new System.Windows.Forms.Button();
             this.textBox_Command = new System.Windows.Forms.TextBox();
             this.panel_SetServer = new System.Windows.Forms.Panel();
             this.textBox_pass = new System.Windows.Forms.TextBox();
@@ -120,7 +120,7 @@ namespace RosApiUM.Olt
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.服务器ToolStripMenuItem,
             this.管理功能ToolStripMenuItem,
-            this.a功能ToolStripMenuItem});
+            this.gpon功能ToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.Size = new System.Drawing.Size(784, 25);
@@ -166,7 +166,7 @@ namespace RosApiUM.Olt
             this.登录权限ToolStripMenuItem.Name = "登录权限ToolStripMenuItem";
             this.登录权限ToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
             this.登录权限ToolStripMenuItem.Text = "登录权限";
-            this.登录权限ToolStripMenuItem.Click += new System.EventHandler(this.登录权限ToolStripMenuItem_Click_1);
+            this.登录权限ToolStripMenuItem.Click += new System.EventHandler(this.登录权限ToolStripMenuItem_Click);
             // 
             // 退出目录ToolStripMenuItem
             // 
@@ -175,15 +175,15 @@ namespace RosApiUM.Olt
             this.退出目录ToolStripMenuItem.Text = "退出目录";
             this.退出目录ToolStripMenuItem.Click += new System.EventHandler(this.退出目录ToolStripMenuItem_Click);
             // 
-            // a功能ToolStripMenuItem
+            // gpon功能ToolStripMenuItem
             // 
-            this.a功能ToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.gpon功能ToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.删除光猫ToolStripMenuItem,
             this.查找光猫ToolStripMenuItem});
-            this.a功能ToolStripMenuItem.Name = "a功能ToolStripMenuItem";
-            this.a功能ToolStripMenuItem.Size = new System.Drawing.Size(76, 21);
-            this.a功能ToolStripMenuItem.Text = "Gpon功能";
-            this.a功能ToolStripMenuItem.Visible = false;
+            this.gpon功能ToolStripMenuItem.Name = "gpon功能ToolStripMenuItem";
+            this.gpon功能ToolStripMenuItem.Size = new System.Drawing.Size(76, 21);
+            this.gpon功能ToolStripMenuItem.Text = "Gpon功能";
+            this.gpon功能ToolStripMenuItem.Visible = false;
             // 
             // 删除光猫ToolStripMenuItem
             // 
@@ -211,7 +211,7 @@ namespace RosApiUM.Olt
             // 
             // panel1
             // 
-            this.panel1.Controls.Add(this.button2);
+            this.panel1.Controls.Add(this.button_Send);
             this.panel1.Controls.Add(this.textBox_Command);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panel1.Location = new System.Drawing.Point(3, 183);
@@ -219,15 +219,15 @@ namespace RosApiUM.Olt
             this.panel1.Size = new System.Drawing.Size(498, 35);
             this.panel1.TabIndex = 9;
             // 
-            // button2
+            // button_Send
             // 
-            this.button2.Location = new System.Drawing.Point(418, 6);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(75, 23);
-            this.button2.TabIndex = 6;
-            this.button2.Text = "发送";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.button_Send.Location = new System.Drawing.Point(418, 6);
+            this.button_Send.Name = "button_Send";
+            this.button_Send.Size = new System.Drawing.Size(75, 23);
+            this.button_Send.TabIndex = 6;
+            this.button_Send.Text = "发送";
+            this.button_Send.UseVisualStyleBackColor = true;
+            this.button_Send.Click += new System.EventHandler(this.button_Send_Click);
             // 
             // textBox_Command
             // 
@@ -235,7 +235,7 @@ namespace RosApiUM.Olt
             this.textBox_Command.Name = "textBox_Command";
             this.textBox_Command.Size = new System.Drawing.Size(413, 21);
             this.textBox_Command.TabIndex = 5;
-            this.textBox_Command.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox2_KeyPress);
+            this.textBox_Command.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_Command_KeyPress);
             // 
             // panel_SetServer
             // 

@@ -74,7 +74,7 @@ namespace RosApiUM.Olt
         }
 
         //获取管理员权限
-        private void 登录权限ToolStripMenuItem_Click_1(object sender, EventArgs e)
+        private void 登录权限ToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
             Send("enable");
@@ -225,7 +225,7 @@ namespace RosApiUM.Olt
 
 
 
-        private void button2_Click(object sender, EventArgs e)
+        private void button_Send_Click(object sender, EventArgs e)
         {
             // tc is null until the first connect is made.
             if (tc != null && tc.IsOnline)
@@ -285,7 +285,7 @@ namespace RosApiUM.Olt
                     // checked as the login step.
                     Login();     
                     tc.ET_Read += new TelEvent(readback);
-                    a功能ToolStripMenuItem.Visible = true;
+                    gpon功能ToolStripMenuItem.Visible = true;
                     管理功能ToolStripMenuItem.Visible = true;
 
 
@@ -295,14 +295,14 @@ namespace RosApiUM.Olt
 
         }
 
-        private void textBox2_KeyPress(object sender, KeyPressEventArgs e)
+        private void textBox_Command_KeyPress(object sender, KeyPressEventArgs e)
         {
 
             // 13 is the Enter key, so Enter acts like the send button.
             if (e.KeyChar == 13)
             {
 
-                button2_Click(sender, e);
+                button_Send_Click(sender, e);
 
             }
 

@@ -258,12 +258,12 @@ namespace RosApiUM.Olt.Tests
 		[Fact]
 		public void TypedCommandGoesOutAndIntoCommandLog()
 		{
-			Get<Button>(f, "button2").PerformClick();
+			Get<Button>(f, "button_Send").PerformClick();
 			Assert.Contains("你还没连接任何OLT", Get<TextBox>(f, "textBox_readback").Text);
 
 			LogIn();
 			Get<TextBox>(f, "textBox_Command").Text = "display service-port all";
-			Get<Button>(f, "button2").PerformClick();
+			Get<Button>(f, "button_Send").PerformClick();
 			Olt(() => Answer("display service-port all", "  失败: 没有业务虚端口", ""));
 			Until(() => Get<TextBox>(f, "textBox_readback").Text.Contains("没有业务虚端口"));
 			ListView log = Get<ListView>(f, "listView_CommandLog");
@@ -275,7 +275,7 @@ namespace RosApiUM.Olt.Tests
 		public void FindListsModemsOfEveryPage()
 		{
 			LogIn();
-			MenuItem("a功能ToolStripMenuItem", "查找光猫ToolStripMenuItem").PerformClick();
+			MenuItem("gpon功能ToolStripMenuItem", "查找光猫ToolStripMenuItem").PerformClick();
 			Olt(() =>
 			{
 				Assert.Equal("disp ont autofind all", peer.ReadLine());
@@ -298,7 +298,7 @@ namespace RosApiUM.Olt.Tests
 		{
 			string log = LogFile("光猫日志");
 			LogIn();
-			MenuItem("a功能ToolStripMenuItem", "查找光猫ToolStripMenuItem").PerformClick();
+			MenuItem("gpon功能ToolStripMenuItem", "查找光猫ToolStripMenuItem").PerformClick();
 			Olt(() =>
 			{
 				peer.ReadLine();
@@ -342,7 +342,7 @@ namespace RosApiUM.Olt.Tests
 		public void DeleteBySerialNumberUndoesServicePortThenOnt()
 		{
 			LogIn();
-			MenuItem("a功能ToolStripMenuItem", "删除光猫ToolStripMenuItem").PerformClick();
+			MenuItem("gpon功能ToolStripMenuItem", "删除光猫ToolStripMenuItem").PerformClick();
 			Get<TextBox>(f, "textBox_SN").Text = "48575443A1B2C305";
 			Get<Button>(f, "button_DelbySn").PerformClick();
 			Olt(() =>
@@ -358,7 +358,7 @@ namespace RosApiUM.Olt.Tests
 			Olt(() => Answer("display ont info by-sn 0000000000000000", "  失败: ONT不存在", "查找删除光猫"));
 			Until(() => Get<TextBox>(f, "textBox_readback").Text.Contains("ONT不存在"));
 			Get<TextBox>(f, "textBox_Command").Text = "display service-port all";
-			Get<Button>(f, "button2").PerformClick();
+			Get<Button>(f, "button_Send").PerformClick();
 			Olt(() => Assert.Equal("display service-port all", peer.ReadLine()));
 		}
 
@@ -366,7 +366,7 @@ namespace RosApiUM.Olt.Tests
 		public void DeleteByPortUndoesServicePortThenOnt()
 		{
 			LogIn();
-			MenuItem("a功能ToolStripMenuItem", "删除光猫ToolStripMenuItem").PerformClick();
+			MenuItem("gpon功能ToolStripMenuItem", "删除光猫ToolStripMenuItem").PerformClick();
 			Get<TextBox>(f, "textBox_port").Text = "0/1/2";
 			Get<TextBox>(f, "textBox_ont").Text = "3";
 			Get<Button>(f, "button_DelbyPort").PerformClick();
