@@ -29,11 +29,9 @@ namespace RosApiUM.Olt
 
         public void readback(object sender, Event_Telnet E)
         {
-            string ss;
-            ss =(E.getstr);
             // Called from the Telnet read event, so everything below must reach controls through
             // BeginInvoke or Invoke.
-            ThreadMethodTxt(ss);
+            ThreadMethodTxt(E.getstr);
             
         }
         //一：实现回显更新内容在textbox_readback中，同时因为有上下文的原因所以执行全双工发送指令
@@ -211,11 +209,11 @@ namespace RosApiUM.Olt
                 {
                     Send(string.Format("ont port native-vlan {0} {1} eth {2} vlan {3} ", Co.端.Trim(), Co.ont号.Trim(), i + 1, Co.vlanid.Trim()));
                     // An empty line is sent after each port command.
-                    Send(string.Format(""));
+                    Send("");
                 }
 
                 // Interface mode must be left before service-port is sent.
-                Send(string.Format("quit"));
+                Send("quit");
                 //服务端口注册：service-port vlan 服务VLAN gpon 0/1/2 ont ont号 gemport 0 multi-service user-vlan 服务VLAN
                 Send(string.Format("service-port  vlan {0} gpon {1} ont {2} gemport 0 multi-service user-vlan {0} ", Co.vlanid, Co.端口, Co.ont号));
                 log.SendM(string.Format("Gpon光猫注册--序列号:{0},注册位置:{1},Ont号:{2},ProfileId:{3},VlanId:{4}---", Co.序列号, Co.端口, Co.ont号, Co.profileid, Co.vlanid));
@@ -270,7 +268,6 @@ namespace RosApiUM.Olt
                 // from the last session.
                 CR = new CheckRead(this);
 
-                tc = null;
                 tc = new TelnetClass(textBox_ip.Text, 23, 10);
 
                 if (!tc.Connect())
@@ -298,8 +295,8 @@ namespace RosApiUM.Olt
         private void textBox_Command_KeyPress(object sender, KeyPressEventArgs e)
         {
 
-            // 13 is the Enter key, so Enter acts like the send button.
-            if (e.KeyChar == 13)
+            // Enter acts like the send button.
+            if (e.KeyChar == (char)Keys.Enter)
             {
 
                 button_Send_Click(sender, e);
