@@ -124,9 +124,9 @@ namespace RosApiUM.Olt
 					// Splits on every ':', so only the text up to the second colon becomes the
 					// value.
 					string[] str1 =item.Split(':');
-					if(str1[0].ToString().Trim() == "框/槽/端口")
+					if(str1[0].Trim() == "框/槽/端口")
 					{
-						cd.端口 = str1[1].ToString().Trim();
+						cd.端口 = str1[1].Trim();
 					}
 				}
 			}
@@ -135,9 +135,9 @@ namespace RosApiUM.Olt
 				string[] str0 =Regex.Split(readstr,"\r\n");
 				foreach (string item in str0) {
 					string[] str1 =item.Split(':');
-					if(str1[0].ToString().Trim() == "ONT编号")
+					if(str1[0].Trim() == "ONT编号")
 					{
-						cd.ont号 = str1[1].ToString().Trim();
+						cd.ont号 = str1[1].Trim();
 					}
 			
 				}
@@ -190,7 +190,7 @@ namespace RosApiUM.Olt
 						// Expects a line like "..., ONT号 : 3", where the value follows the first
 						// comma and the first colon. Without a comma, str1[1] throws.
 						string[] str2 =str1[1].Split(':');
-						co.ont号=  str2[1].ToString().Trim();
+						co.ont号=  str2[1].Trim();
 					}
 				}
 				Fm.cause = "";
@@ -218,13 +218,13 @@ namespace RosApiUM.Olt
 					{
 						string[] str2 =str1[i].Split(':');
 
-						switch(str2[0].ToString().Trim())
+						switch(str2[0].Trim())
 						{
 							case "框/槽/端口":
-								temp.端口 = str2[1].ToString().Trim();
+								temp.端口 = str2[1].Trim();
 								break;
 							case "ONT SN":
-								temp.序列号 =str2[1].ToString().Trim();
+								temp.序列号 =str2[1].Trim();
 								break;
 							default:
 								break;
