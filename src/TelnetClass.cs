@@ -146,7 +146,6 @@ namespace RosApiUM.Olt
         public bool WaitFor(string DataToWaitFor)
         {
             DateTime d = DateTime.Now;
-            d = System.DateTime.Now;
             d = d.AddSeconds(timeout);
             long Timeout = d.Ticks;
 
@@ -198,15 +197,15 @@ namespace RosApiUM.Olt
                     try
                     {
                         //创建一个新的字节数组来放置传入的字节进行解析
-                        byte[] strRes = new byte[nBytesRec];
+                        byte[] byRes = new byte[nBytesRec];
                         int n = 0;
                         for (n = 0; n < nBytesRec; n++)
                         {
-                            strRes[n] = m_byBuff[n];
+                            byRes[n] = m_byBuff[n];
                         }
 
                         //返回解析的字符串
-                        string strReceivedData = ProcessOptions(strRes);
+                        string strReceivedData = ProcessOptions(byRes);
                         strReceivedData = ConverToChinese(strReceivedData);
                         strWorkingDataX = strReceivedData;
                         if (strReceivedData != "")
@@ -267,7 +266,7 @@ namespace RosApiUM.Olt
             }
         }
 
-        private string ProcessOptions(byte[] m_strLineToProcess)
+        private string ProcessOptions(byte[] byLineToProcess)
         {
 
             //回应
@@ -289,9 +288,9 @@ namespace RosApiUM.Olt
             try
             {
                 //字符转换
-                for (int i = 0; i < m_strLineToProcess.Length; i++)
+                for (int i = 0; i < byLineToProcess.Length; i++)
                 {
-                    char nextchar = Convert.ToChar(m_strLineToProcess[i]);
+                    char nextchar = Convert.ToChar(byLineToProcess[i]);
                     strWorkerString += Convert.ToString(nextchar);
                 }
 
@@ -319,8 +318,7 @@ namespace RosApiUM.Olt
 
                             //Add to Options list
                             m_ListOptions.Add(strOption);
-                            string strTemp = strWorkerString.Substring(nPosition + 3);
-                            strWorkerString = strTemp;
+                            strWorkerString = strWorkerString.Substring(nPosition + 3);
                         }
                         else if (cNextCharacter == IAC)
                         {
@@ -365,12 +363,11 @@ namespace RosApiUM.Olt
         /// <summary>
         ///转化域名到IP
         /// </summary>
-        /// <param name="import"></param>
+        /// <param name="hostName"></param>
         /// <returns></returns>
-        private static IPAddress GetIP(string import)
+        private static IPAddress GetIP(string hostName)
         {
-            string HostIPAddress = Dns.GetHostAddresses(import)[0].ToString();
-            return IPAddress.Parse(HostIPAddress);
+            return Dns.GetHostAddresses(hostName)[0];
         }
 
         /// <summary>
