@@ -45,7 +45,7 @@ namespace RosApiUM.Olt
             Byte[] temp = new Byte[65535];//初始化缓冲区
             int n = GetPrivateProfileString(Tree, Key, "Error", temp, temp.GetUpperBound(0), System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "config.ini");//执行代码
             //n 是字节数, 只解码这 n 个字节
-            string s = Encoding.GetEncoding(0).GetString(temp, 0, n);
+            string s = Encoding.Default.GetString(temp, 0, n);
 
             return s;
         }
@@ -61,7 +61,7 @@ namespace RosApiUM.Olt
            
             Byte[] temp = new Byte[65535];//初始化缓冲区
             int n = GetPrivateProfileString(Tree, Key, "Error", temp, temp.GetUpperBound(0), System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "config.ini");//执行代码
-            string s = Encoding.GetEncoding(0).GetString(temp, 0, n);
+            string s = Encoding.Default.GetString(temp, 0, n);
             s = DecryptDES(s.Trim(), "CHANGEME");
 
             
